@@ -1,0 +1,33 @@
+#!/usr/bin/env bash
+# ./run.sh: builds the site, creates its database and serves it on http://127.0.0.1:8080/ until stopped.
+# ./run.sh test: the same on a fresh database, in the background; runs the tests and exits with their status.
+set -e
+cd "$(dirname "$0")"
+root=$PWD
+if ! command -v fastcgi-mono-server4 nginx sqlite3 >/dev/null; then
+    apt-get update
+    DEBIAN_FRONTEND=noninteractive apt-get install -y --no-install-recommends mono-fastcgi-server4 nginx sqlite3
+fi
+dotnet build src
+[ "$1" != test ] || rm -f src/App_Data/myDatabase.db
+[ -f src/App_Data/myDatabase.db ] || sqlite3 src/App_Data/myDatabase.db < src/App_Data/schema.sql
+mkdir -p src/Files run
+cat > run/nginx.conf <<CONF
+daemon off; pid $root/run/nginx.pid; error_log stderr;
+events {}
+http {
+    server {
+        listen 127.0.0.1:8080;
+        root $root/src;
+        location ~ ^/(bin|obj|App_Data)/ { return 404; }
+        location / { include /etc/nginx/fastcgi.conf; fastcgi_pass 127.0.0.1:9000; }
+    }
+}
+CONF
+(cd src && exec fastcgi-mono-server4 --applications=/:. --socket=tcp:127.0.0.1:9000) & mono=$!
+nginx -p "$root/run" -c nginx.conf & web=$!
+trap 'kill $mono $web' EXIT
+echo "Serving http://127.0.0.1:8080/"
+if [ "$1" != test ]; then wait; exit; fi
+for i in $(seq 60); do curl -sf -o /dev/null http://127.0.0.1:8080/ && break; sleep 1; done
+dotnet test tests

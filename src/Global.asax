@@ -1,0 +1,1 @@
+<%@ Application Inherits="MvcApplication2.MvcApplication" Language="C#" %>

@@ -1,0 +1,17 @@
+using System.Data.Entity;
+
+namespace MvcApplication2.Models
+{
+    public class myDatabaseEntities : DbContext
+    {
+        static myDatabaseEntities()
+        {
+            Database.SetInitializer<myDatabaseEntities>(null);
+        }
+
+        public myDatabaseEntities() : base("name=myDatabaseEntities") { }
+
+        public DbSet<Item> Items { get; set; }
+        public DbSet<User> Users { get; set; }
+    }
+}

@@ -1,0 +1,38 @@
+// Stand-in for WebActivatorEx (not served): the host calls Run before the application starts; it calls
+// the marked start methods, and the marked shutdown methods when the application ends.
+using System;
+using System.Linq;
+
+[assembly: System.Web.PreApplicationStartMethod(typeof(WebActivatorEx.PreApplicationStartMethodAttribute), "Run")]
+
+namespace WebActivatorEx
+{
+    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+    public class PreApplicationStartMethodAttribute : Attribute
+    {
+        readonly Action method;
+
+        public PreApplicationStartMethodAttribute(Type type, string methodName)
+        {
+            method = () => type.GetMethod(methodName).Invoke(null, null);
+        }
+
+        public static void Run()
+        {
+            var marked = typeof(PreApplicationStartMethodAttribute).Assembly
+                .GetCustomAttributes(typeof(PreApplicationStartMethodAttribute), false).Cast<PreApplicationStartMethodAttribute>();
+            foreach (var start in marked.Where(a => !(a is ApplicationShutdownMethodAttribute)))
+                start.method();
+            AppDomain.CurrentDomain.DomainUnload += (s, e) =>
+            {
+                foreach (var stop in marked.OfType<ApplicationShutdownMethodAttribute>())
+                    stop.method();
+            };
+        }
+    }
+
+    public class ApplicationShutdownMethodAttribute : PreApplicationStartMethodAttribute
+    {
+        public ApplicationShutdownMethodAttribute(Type type, string methodName) : base(type, methodName) { }
+    }
+}
