@@ -1,6 +1,5 @@
 #!/usr/bin/env bash
-# ./run.sh: builds the site, creates its database and serves it on http://127.0.0.1:8080/ until stopped.
-# ./run.sh test: the same on a fresh database, in the background; runs the tests and exits with their status.
+# Builds the site and serves it on http://127.0.0.1:8080/ until stopped; "test": on a fresh database, runs the tests.
 set -e
 cd "$(dirname "$0")"
 root=$PWD

@@ -1,6 +1,5 @@
-// Stand-in for Ninject.Web.Common and the MVC dependency resolver of Ninject.MVC5, which the package
-// registry does not serve: the bootstrapper keeps the kernel and lets MVC build controllers through it.
-// The modules are empty: no binding here is scoped to a request.
+// Stand-in for Ninject.Web.Common and Ninject.MVC5's resolver (not served): the bootstrapper keeps the
+// kernel and MVC builds controllers through it. The modules are empty: no binding is request-scoped.
 using System;
 using System.Web;
 using System.Web.Mvc;

@@ -1,6 +1,5 @@
-// Adapter for System.Data.SQLite.EF6 1.0.115.5 on System.Data.SQLite 2.0.4: builds the provider manifest
-// without its constructor, which calls a method 2.0.4 lacks, and turns last_rows_affected(), defined only
-// by the EF6 package's own native build, into SQLite's changes(). The rest is the real provider's.
+// Adapter (stand-in) letting System.Data.SQLite.EF6 1.0.115.5 run on System.Data.SQLite 2.0.4: builds the
+// manifest without its constructor (it calls a method 2.0.4 lacks); last_rows_affected() becomes changes().
 using System;
 using System.Data.Common;
 using System.Data.Entity;

@@ -2,12 +2,12 @@
 // the marked start methods, and the marked shutdown methods when the application ends.
 using System;
 using System.Linq;
+using System.Reflection;
 
 [assembly: System.Web.PreApplicationStartMethod(typeof(WebActivatorEx.PreApplicationStartMethodAttribute), "Run")]
 
 namespace WebActivatorEx
 {
-    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
     public class PreApplicationStartMethodAttribute : Attribute
     {
         readonly Action method;
@@ -19,8 +19,7 @@ namespace WebActivatorEx
 
         public static void Run()
         {
-            var marked = typeof(PreApplicationStartMethodAttribute).Assembly
-                .GetCustomAttributes(typeof(PreApplicationStartMethodAttribute), false).Cast<PreApplicationStartMethodAttribute>();
+            var marked = typeof(PreApplicationStartMethodAttribute).Assembly.GetCustomAttributes<PreApplicationStartMethodAttribute>();
             foreach (var start in marked.Where(a => !(a is ApplicationShutdownMethodAttribute)))
                 start.method();
             AppDomain.CurrentDomain.DomainUnload += (s, e) =>

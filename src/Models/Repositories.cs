@@ -22,11 +22,9 @@ namespace MvcApplication2.Models
     {
         public void save(Item item)
         {
-            using (var db = new myDatabaseEntities())
-            {
-                db.Items.AddOrUpdate(item);
-                db.SaveChanges();
-            }
+            var db = new myDatabaseEntities();
+            db.Items.AddOrUpdate(item);
+            db.SaveChanges();
         }
     }
 
@@ -34,10 +32,7 @@ namespace MvcApplication2.Models
     {
         public User find(string email, string password)
         {
-            using (var db = new myDatabaseEntities())
-            {
-                return db.Users.FirstOrDefault(u => u.Email == email && u.Password == password);
-            }
+            return new myDatabaseEntities().Users.FirstOrDefault(u => u.Email == email && u.Password == password);
         }
     }
 
@@ -45,11 +40,9 @@ namespace MvcApplication2.Models
     {
         public void save(User user)
         {
-            using (var db = new myDatabaseEntities())
-            {
-                db.Users.Add(user);
-                db.SaveChanges();
-            }
+            var db = new myDatabaseEntities();
+            db.Users.Add(user);
+            db.SaveChanges();
         }
     }
 }

@@ -9,8 +9,6 @@ namespace MvcApplication2.Models
             Database.SetInitializer<myDatabaseEntities>(null);
         }
 
-        public myDatabaseEntities() : base("name=myDatabaseEntities") { }
-
         public DbSet<Item> Items { get; set; }
         public DbSet<User> Users { get; set; }
     }
