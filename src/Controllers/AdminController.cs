@@ -92,7 +92,7 @@ namespace MvcApplication2.Controllers
                 HttpPostedFileBase file = Request.Files[i];
                 string fileName = Path.GetFileName(file.FileName);
                 ob.Path = fileName;
-                string p = Server.MapPath("~" + "\\" + "Files" + "\\" + fileName);
+                string p = Server.MapPath("~" + "/" + "Files" + "/" + fileName);
                 file.SaveAs(p);
             }
             obj1.save(ob);

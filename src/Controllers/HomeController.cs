@@ -60,7 +60,7 @@ namespace MvcApplication2.Controllers
                 for (int i = 0; i < Request.Files.Count; i++)
                 {
                     HttpPostedFileBase file = Request.Files[i];
-                    string path = Server.MapPath("~" + "\\" + "Files" + "\\" + Path.GetFileName(file.FileName));
+                    string path = Server.MapPath("~" + "/" + "Files" + "/" + Path.GetFileName(file.FileName));
                     file.SaveAs(path);
                 }
                 return View();
