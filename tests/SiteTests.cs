@@ -34,10 +34,13 @@ public class SiteTests
     async Task<string> IdOf(string name) => Regex.Match(await Page("/Admin/EditItem"), name + ".*?id=(\\d+)").Groups[1].Value;
 
     [Fact]
-    public async Task HomePageAnswersAndAdminPagesNeedALogin()
+    public async Task PublicPagesAnswerAndOthersNeedALogin()
     {
         Assert.Contains("Welcome", await Page("/"));
-        Assert.Equal("/", await Redirect("/Admin/Index"));
+        Assert.Contains("About", await Page("/About/About"));
+        Assert.Contains("Videos", await Page("/Home/videos"));
+        foreach (var page in new[] { "/Admin/Index", "/Home/Upload", "/AddToCart/Add" })
+            Assert.Equal("/", await Redirect(page));
     }
 
     [Fact]
@@ -51,12 +54,25 @@ public class SiteTests
     }
 
     [Fact]
+    public async Task UserUploadsAFileAndSeesTheCart()
+    {
+        await AddItem("Cart");
+        await Redirect("/Login/Signup", Login("buyer@shop.local", "pw"));
+        await Redirect("/Login", Login("buyer@shop.local", "pw"));
+        await Page("/Home/Upload", new MultipartFormDataContent { { new StringContent("text"), "file", "up.txt" } });
+        Assert.Equal("text", await Page("/Files/up.txt"));
+        Assert.Contains("Cart <img", await Page("/AddToCart/Add"));
+    }
+
+    [Fact]
     public async Task AdminAddsAnItemThatListsAndSearchesShow()
     {
         Assert.Contains("Wrong", await Page("/Login/Admin", Login("admin@shop.local", "bad")));
         await AddItem("Found");
-        foreach (var list in new[] { "/Admin/Gallary", "/Admin/ViewAllItems", "/Admin/search2?search=Found", "/Admin/search3?search=Found" })
+        foreach (var list in new[] { "/Admin/Gallary", "/Admin/ViewAllItems", "/Home/Gallary", "/Admin/search2?search=Found",
+            "/Admin/search3?search=Found", "/Home/search_Books?search=Found" })
             Assert.Contains("Found <img src=\"/Files/Found.png\"", await Page(list));
+        Assert.DoesNotContain("<img", await Page("/Home/search_Books?search=Foun"));
         Assert.Contains("CheckUserName", await Page("/Admin/search2?search=Foun"));
         Assert.Equal("image", await Page("/Files/Found.png"));
         Assert.Equal("true", await Page("/Admin/CheckUserName?search=Found"));
