@@ -3,7 +3,7 @@
 set -e
 cd "$(dirname "$0")"
 root=$PWD
-if ! command -v fastcgi-mono-server4 nginx sqlite3 >/dev/null; then
+if ! type -P fastcgi-mono-server4 nginx sqlite3 >/dev/null; then
     apt-get update
     DEBIAN_FRONTEND=noninteractive apt-get install -y --no-install-recommends mono-fastcgi-server4 nginx sqlite3
 fi
