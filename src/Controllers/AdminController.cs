@@ -12,12 +12,12 @@ namespace MvcApplication2.Controllers
 {
     public class AdminController : Controller
     {
-        IAddItemsRepository obj1;
-        myDatabaseEntities obj = new myDatabaseEntities();
+        IAddItemsRepository repository;
+        myDatabaseEntities database = new myDatabaseEntities();
 
-        public AdminController(IAddItemsRepository re)
+        public AdminController(IAddItemsRepository repository)
         {
-            this.obj1 = re;
+            this.repository = repository;
         }
 
         // GET: Admin
@@ -44,7 +44,7 @@ namespace MvcApplication2.Controllers
         public ActionResult search2()
         {
             string title = Request["search"];
-            ViewBag.X = obj.Items.FirstOrDefault(x => x.Name == title);
+            ViewBag.X = database.Items.FirstOrDefault(x => x.Name == title);
             if (ViewBag.X == null)
             {
                 return View("search");
@@ -55,47 +55,45 @@ namespace MvcApplication2.Controllers
         public ActionResult search3()
         {
             string title = Request["search"];
-            MvcApplication2.Models.myDatabaseEntities ob = new MvcApplication2.Models.myDatabaseEntities();
-            List<Models.Item> list = ob.Items.ToList();
-            List<Models.Item> a = new List<Item>();
+            myDatabaseEntities ob = new myDatabaseEntities();
+            List<Item> list = ob.Items.ToList();
+            List<Item> found = new List<Item>();
             foreach (var item in list)
             {
                 if (item.Name.Equals(title))
                 {
-                    a.Add(item);
+                    found.Add(item);
                 }
             }
-            ViewBag.x = a;
+            ViewBag.X = found;
             return View();
         }
 
         public JsonResult CheckUserName()
         {
-            MvcApplication2.Models.myDatabaseEntities ob = new MvcApplication2.Models.myDatabaseEntities();
-            DbSet<Item> books = ob.Items;
-            List<Item> list = books.ToList();
-            string username = Request["search"];
+            myDatabaseEntities ob = new myDatabaseEntities();
+            List<Item> list = ob.Items.ToList();
+            string title = Request["search"];
             foreach (var item in list)
             {
-                if (item.Name.Equals(username))
+                if (item.Name.Equals(title))
                 {
                     return Json(true, JsonRequestBehavior.AllowGet);
                 }
             }
             return Json(false, JsonRequestBehavior.AllowGet);
         }
-        public ActionResult AddItem(MvcApplication2.Models.Item ob)
+        public ActionResult AddItem(Item item)
         {
-            string upd = Request["Path"];
             for (int i = 0; i < Request.Files.Count; i++)
             {
                 HttpPostedFileBase file = Request.Files[i];
                 string fileName = Path.GetFileName(file.FileName);
-                ob.Path = fileName;
-                string p = Server.MapPath("~" + "/" + "Files" + "/" + fileName);
-                file.SaveAs(p);
+                item.Path = fileName;
+                string path = Server.MapPath("~/Files/" + fileName);
+                file.SaveAs(path);
             }
-            obj1.save(ob);
+            repository.save(item);
             return View("Add");
         }
 
@@ -124,8 +122,7 @@ namespace MvcApplication2.Controllers
             var temp = Session["email"];
             if (temp != null)
             {
-                var list = obj.Items.ToList();
-                ViewBag.X = list;
+                ViewBag.X = database.Items.ToList();
                 return View();
             }
             return RedirectToAction("Index", "Home");
@@ -145,8 +142,8 @@ namespace MvcApplication2.Controllers
         {
             int id = Convert.ToInt32(Request["id"]);
             myDatabaseEntities db = new myDatabaseEntities();
-            Item c = db.Items.Where(x => x.IID == id).SingleOrDefault();
-            db.Items.Remove(c);
+            Item item = db.Items.Where(x => x.IID == id).SingleOrDefault();
+            db.Items.Remove(item);
             db.SaveChanges();
             return RedirectToAction("index", "Admin");
         }
@@ -164,12 +161,12 @@ namespace MvcApplication2.Controllers
         {
             myDatabaseEntities db = new myDatabaseEntities();
             int id = int.Parse(Request["id"]);
-            Item c = db.Items.Where(x => x.IID == id).SingleOrDefault();
-            if (c == null)
+            Item item = db.Items.Where(x => x.IID == id).SingleOrDefault();
+            if (item == null)
             {
                 return HttpNotFound();
             }
-            ViewBag.X = c;
+            ViewBag.X = item;
             return View();
         }
 

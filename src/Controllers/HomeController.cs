@@ -16,9 +16,8 @@ namespace MvcApplication2.Controllers
        
         public ActionResult Gallary() 
         {
-            MvcApplication2.Models.myDatabaseEntities ob = new MvcApplication2.Models.myDatabaseEntities();
-            List<Models.Item> list = ob.Items.ToList();
-            ViewBag.X = list;
+            myDatabaseEntities ob = new myDatabaseEntities();
+            ViewBag.X = ob.Items.ToList();
             return View();      
         }
 
@@ -36,18 +35,18 @@ namespace MvcApplication2.Controllers
         public ActionResult search_Books()
         {
             string title = Request["search"];
-            MvcApplication2.Models.myDatabaseEntities ob = new MvcApplication2.Models.myDatabaseEntities();
-            List<Models.Item> list = ob.Items.ToList();
+            myDatabaseEntities ob = new myDatabaseEntities();
+            List<Item> list = ob.Items.ToList();
 
-            List<Models.Item> a = new List<Item>();
+            List<Item> found = new List<Item>();
             foreach (var item in list)
             {
                 if (item.Name.Equals(title))
                 {
-                    a.Add(item);
+                    found.Add(item);
                 }
             }
-            ViewBag.x = a;
+            ViewBag.X = found;
            
            return View();
       }
@@ -60,7 +59,7 @@ namespace MvcApplication2.Controllers
                 for (int i = 0; i < Request.Files.Count; i++)
                 {
                     HttpPostedFileBase file = Request.Files[i];
-                    string path = Server.MapPath("~" + "/" + "Files" + "/" + Path.GetFileName(file.FileName));
+                    string path = Server.MapPath("~/Files/" + Path.GetFileName(file.FileName));
                     file.SaveAs(path);
                 }
                 return View();
