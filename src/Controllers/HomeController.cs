@@ -9,7 +9,7 @@ namespace MvcApplication2.Controllers
 {
     public class HomeController : Controller
     {
-         public  ActionResult Index()
+        public ActionResult Index()
         {  
             return View();
         }
@@ -27,9 +27,9 @@ namespace MvcApplication2.Controllers
         }
 
         public ActionResult videos()
-      {
-        return View();
-      }
+        {
+            return View();
+        }
 
        
         public ActionResult search_Books()
@@ -48,8 +48,8 @@ namespace MvcApplication2.Controllers
             }
             ViewBag.X = found;
            
-           return View();
-      }
+            return View();
+        }
 
         public ActionResult Upload()
         {
