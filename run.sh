@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Builds the site and serves it on http://127.0.0.1:8080/ until stopped; "test": on a fresh database, runs the tests.
+# Builds and serves the site on http://127.0.0.1:8080/ until stopped; "test": runs the tests on a fresh database.
 set -e
 cd "$(dirname "$0")"
 root=$PWD
@@ -26,7 +26,6 @@ CONF
 (cd src && exec fastcgi-mono-server4 --applications=/:. --socket=tcp:127.0.0.1:9000) & mono=$!
 nginx -p "$root/run" -c nginx.conf & web=$!
 trap 'kill $mono $web' EXIT
-echo "Serving http://127.0.0.1:8080/"
 if [ "$1" != test ]; then wait; exit; fi
 for i in $(seq 60); do curl -sf -o /dev/null http://127.0.0.1:8080/ && break; sleep 1; done
 dotnet test tests

@@ -7,11 +7,8 @@ namespace MvcApplication2
     {
         public static void RegisterRoutes(RouteCollection routes)
         {
-            routes.MapRoute(
-                name: "Default",
-                url: "{controller}/{action}/{id}",
-                defaults: new { controller = "Home", action = "Index", id = UrlParameter.Optional }
-            );
+            routes.MapRoute("Default", "{controller}/{action}/{id}",
+                new { controller = "Home", action = "Index", id = UrlParameter.Optional });
         }
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for Ninject.Web.Common and Ninject.MVC5's resolver (not served): the bootstrapper keeps the
-// kernel and MVC builds controllers through it. The modules are empty: no binding is request-scoped.
+// Stand-in for Ninject.Web.Common and Ninject.MVC5's resolver (not served): MVC builds controllers
+// through the kernel. The modules are empty: no binding is request-scoped.
 using System;
 using System.Web;
 using System.Web.Mvc;
@@ -10,10 +10,7 @@ namespace Ninject.Web.Common
     {
         static IKernel kernel;
 
-        public IKernel Kernel
-        {
-            get { return kernel; }
-        }
+        public IKernel Kernel => kernel;
 
         public void Initialize(Func<IKernel> createKernelCallback)
         {

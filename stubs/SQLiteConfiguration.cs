@@ -1,5 +1,5 @@
-// Adapter (stand-in) letting System.Data.SQLite.EF6 1.0.115.5 run on System.Data.SQLite 2.0.4: builds the
-// manifest without its constructor (it calls a method 2.0.4 lacks); last_rows_affected() becomes changes().
+// Stand-in adapter for System.Data.SQLite.EF6 on System.Data.SQLite 2.0.4: builds the manifest without
+// its constructor (which calls what 2.0.4 lacks); last_rows_affected() becomes changes().
 using System;
 using System.Data.Common;
 using System.Data.Entity;
@@ -26,15 +26,10 @@ namespace MvcApplication2.Models
         static readonly DbProviderServices real = (DbProviderServices)((IServiceProvider)
             System.Data.SQLite.EF6.SQLiteProviderFactory.Instance).GetService(typeof(DbProviderServices));
 
-        protected override DbCommandDefinition CreateDbCommandDefinition(DbProviderManifest manifest, DbCommandTree tree)
-        {
-            return real.CreateCommandDefinition(manifest, tree);
-        }
+        protected override DbCommandDefinition CreateDbCommandDefinition(DbProviderManifest manifest, DbCommandTree tree) =>
+            real.CreateCommandDefinition(manifest, tree);
 
-        protected override string GetDbProviderManifestToken(DbConnection connection)
-        {
-            return real.GetProviderManifestToken(connection);
-        }
+        protected override string GetDbProviderManifestToken(DbConnection connection) => real.GetProviderManifestToken(connection);
 
         protected override DbProviderManifest GetDbProviderManifest(string token)
         {

@@ -1,5 +1,4 @@
-// Stand-in for WebActivatorEx (not served): the host calls Run before the application starts; it calls
-// the marked start methods, and the marked shutdown methods when the application ends.
+// Stand-in for WebActivatorEx (not served): Run calls the marked start methods, and at unload the shutdown ones.
 using System;
 using System.Linq;
 using System.Reflection;
