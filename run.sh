@@ -8,7 +8,7 @@ if ! type -P fastcgi-mono-server4 nginx sqlite3 >/dev/null; then
     DEBIAN_FRONTEND=noninteractive apt-get install -y --no-install-recommends mono-fastcgi-server4 nginx sqlite3
 fi
 dotnet build src
-[ "$1" != test ] || rm -f src/App_Data/myDatabase.db
+[ "$1" != test ] || rm -rf src/App_Data/myDatabase.db src/Files
 [ -f src/App_Data/myDatabase.db ] || sqlite3 src/App_Data/myDatabase.db < src/App_Data/schema.sql
 mkdir -p src/Files run
 cat > run/nginx.conf <<CONF

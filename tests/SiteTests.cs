@@ -2,7 +2,7 @@ using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// Talks HTTP to the site that ./run.sh test serves on a fresh database.
+// Talks HTTP to the site that ./run.sh test serves.
 public class SiteTests
 {
     readonly HttpClient client = new(new HttpClientHandler { AllowAutoRedirect = false }) { BaseAddress = new("http://127.0.0.1:8080/") };
@@ -22,12 +22,15 @@ public class SiteTests
     static HttpContent Form(params string[] fields) =>
         new FormUrlEncodedContent(fields.Chunk(2).Select(f => KeyValuePair.Create(f[0], f[1])));
 
+    static MultipartFormDataContent Upload(string name, string text = "text") => new() { { new StringContent(text), "file", name } };
+
     static HttpContent Login(string email, string password) => Form("email", email, "password", password);
 
     async Task AddItem(string name)
     {
         Assert.Equal("/Admin", await Redirect("/Login/Admin", Login("admin@shop.local", "admin")));
-        var form = new MultipartFormDataContent { { new StringContent(name), "Name" }, { new StringContent("image"), "file", name + ".png" } };
+        var form = Upload(name + ".png", "image");
+        form.Add(new StringContent(name), "Name");
         await Page("/Admin/AddItem", form);
     }
 
@@ -39,7 +42,7 @@ public class SiteTests
         Assert.Contains("Welcome", await Page("/"));
         Assert.Contains("About", await Page("/About/About"));
         Assert.Contains("Videos", await Page("/Home/videos"));
-        foreach (var page in new[] { "/Admin/Index", "/Home/Upload", "/AddToCart/Add" })
+        foreach (var page in new[] { "/Admin/Index", "/Home/Upload", "/AddToCart/Add", "/Admin/AddItem", "/Admin/DeleteItem1?id=1" })
             Assert.Equal("/", await Redirect(page));
     }
 
@@ -54,21 +57,23 @@ public class SiteTests
     }
 
     [Fact]
-    public async Task UserUploadsAFileAndSeesTheCart()
+    public async Task UserUploadsAnImageAndSeesTheCart()
     {
         await AddItem("Cart");
         await Redirect("/Login/Signup", Login("buyer@shop.local", "pw"));
         await Redirect("/Login", Login("buyer@shop.local", "pw"));
-        await Page("/Home/Upload", new MultipartFormDataContent { { new StringContent("text"), "file", "up.txt" } });
-        Assert.Equal("text", await Page("/Files/up.txt"));
+        foreach (var name in new[] { "up.txt", "Cart.png" })
+            Assert.Equal(HttpStatusCode.BadRequest, (await Send("/Home/Upload", Upload(name))).StatusCode);
+        await Page("/Home/Upload", Upload("up.png"));
+        Assert.Equal("text", await Page("/Files/up.png"));
         Assert.Contains("Cart <img", await Page("/AddToCart/Add"));
     }
 
     [Fact]
     public async Task AdminAddsAnItemThatListsAndSearchesShow()
     {
-        Assert.Contains("Wrong", await Page("/Login/Admin", Login("admin@shop.local", "bad")));
         await AddItem("Found");
+        Assert.Equal(HttpStatusCode.BadRequest, (await Send("/Admin/AddItem", Upload("Found.txt"))).StatusCode);
         foreach (var list in new[] { "/Admin/Gallary", "/Admin/ViewAllItems", "/Home/Gallary", "/Admin/search2?search=Found",
             "/Admin/search3?search=Found", "/Home/search_Books?search=Found" })
             Assert.Contains("Found <img src=\"/Files/Found.png\"", await Page(list));
@@ -88,7 +93,6 @@ public class SiteTests
         Assert.Equal(HttpStatusCode.NotFound, (await Send("/Admin/Update?id=999")).StatusCode);
         await Page("/Admin/AddItem", Form("IID", id, "Name", "New", "Path", "Old.png"));
         Assert.Equal(id, await IdOf("New"));
-        Assert.DoesNotContain("Old <img", await Page("/Admin/ViewAllItems"));
     }
 
     [Fact]

@@ -84,10 +84,18 @@ namespace MvcApplication2.Controllers
         }
         public ActionResult AddItem(Item item)
         {
+            if (Session["email"] == null)
+            {
+                return RedirectToAction("Index", "Home");
+            }
             for (int i = 0; i < Request.Files.Count; i++)
             {
                 HttpPostedFileBase file = Request.Files[i];
                 string fileName = Path.GetFileName(file.FileName);
+                if (!new[] { ".png", ".jpg", ".jpeg", ".gif" }.Contains(Path.GetExtension(fileName).ToLower()))
+                {
+                    return new HttpStatusCodeResult(400);
+                }
                 item.Path = fileName;
                 string path = Server.MapPath("~/Files/" + fileName);
                 file.SaveAs(path);
@@ -139,11 +147,18 @@ namespace MvcApplication2.Controllers
 
         public ActionResult DeleteItem1()
         {
+            if (Session["email"] == null)
+            {
+                return RedirectToAction("Index", "Home");
+            }
             int id = Convert.ToInt32(Request["id"]);
             myDatabaseEntities db = new myDatabaseEntities();
             Item item = db.Items.Where(x => x.IID == id).SingleOrDefault();
-            db.Items.Remove(item);
-            db.SaveChanges();
+            if (item != null)
+            {
+                db.Items.Remove(item);
+                db.SaveChanges();
+            }
             return RedirectToAction("index", "Admin");
         }
         public ActionResult DelItem()

@@ -60,6 +60,10 @@ namespace MvcApplication2.Controllers
                 {
                     HttpPostedFileBase file = Request.Files[i];
                     string path = Server.MapPath("~/Files/" + Path.GetFileName(file.FileName));
+                    if (!new[] { ".png", ".jpg", ".jpeg", ".gif" }.Contains(Path.GetExtension(path).ToLower()) || System.IO.File.Exists(path))
+                    {
+                        return new HttpStatusCodeResult(400);
+                    }
                     file.SaveAs(path);
                 }
                 return View();
